@@ -75,8 +75,9 @@ public static class Program {
 		if (w [0] == "velocity") {
 			Vector3 v = new Vector3 (F (w [1]), F (w [2]), F (w [3]));
 			car.GetComponent<Rigidbody> ().velocity = v;
+			float forward = car.transform.InverseTransformDirection (v).z;
 			foreach (WheelCollider wc in new[] { car.wc1, car.wc2, car.wc3, car.wc4 })
-				wc.rpm = car.transform.InverseTransformDirection (v).z * 60 / (2 * Mathf.PI * wc.radius);
+				wc.rpm = forward * 60 / (2 * Mathf.PI * wc.radius);
 		} else if (w [0] == "flip")
 			car.transform.Rotate (0, 0, 180);
 		else {
