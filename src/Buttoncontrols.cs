@@ -15,6 +15,7 @@ public class Buttoncontrols : MonoBehaviour {
         // Start resets the pause state, so a scene always begins unpaused with the pause button
         // showing and the time scale at 1.
         this.OnUnPause();
+        PlayerPrefs.SetInt("Level4", 0);
 	}
 
     public void OnUnPause() {

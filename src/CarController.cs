@@ -402,7 +402,7 @@ public class CarController : MonoBehaviour
 		// Both textures are placed in pixels from the bottom-right corner, so the dial size does
 		// not change with screen resolution.
 		GUI.DrawTexture(new Rect(Screen.width - 300, Screen.height - 165,
-		                         400, 150), speedDial);
+		                         300, 150), speedDial);
 		float speed = r1.velocity.magnitude;
 		float fraction = speed / topSpeed;
 		// The needle turns from -35° at rest to 155° at topSpeed. It is clamped past topSpeed.

@@ -162,16 +162,16 @@ public class GameTests {
 
 	[Fact]
 	public void PickupSpawnsAheadCountsWhenEnteredAndGoesAfter20Seconds () {
-		Start (4, "frames 1");
+		Start (4, "frames 500");
 		GameObject pickup = Obj ("pickup");
 		Assert.InRange (pickup.transform.position.z, 40, 59);
 		Play ("enter pickup");
 		Assert.False (pickup.activeSelf);
 		Assert.Equal ("Coins: 1", Get<Text> ("cointext").text);
 		Assert.Equal (1, PlayerPrefs.GetInt ("coins"));
-		Start (4, "frames 1");
+		Play ("frames 1");
 		int frames = 0;
-		for (pickup = Obj ("pickup"); pickup.activeSelf && frames < 2000; frames++)
+		for (; pickup.activeSelf && frames < 2000; frames++)
 			Play ("frames 1");
 		Assert.InRange (frames, 999, 1001);
 	}
@@ -191,6 +191,8 @@ public class GameTests {
 		Start (6, "enter finish", "click Buttoncontrols.continuebutton");
 		Assert.Equal (1, PlayerPrefs.GetInt ("Level4"));
 		Assert.Equal (0, Level);
+		Start (4, "enter finish", "click Buttoncontrols.continuebutton");
+		Assert.Equal (5, Level);
 	}
 
 	[Fact]

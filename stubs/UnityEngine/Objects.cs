@@ -62,7 +62,9 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Component
 	{
-		public void StartCoroutine (string methodName) => PlayerLoop.Run ((IEnumerator)PlayerLoop.Message (this, methodName).Invoke (this, null));
+		public void StartCoroutine (string methodName) => PlayerLoop.Run ((IEnumerator)PlayerLoop.Message (this, methodName).Invoke (this, null), this, methodName);
+
+		public void StopCoroutine (string methodName) => PlayerLoop.Stop (this, methodName);
 	}
 
 	public class Transform : Component

@@ -14,7 +14,7 @@ namespace UnityEngine
 		public static int loadedLevel, pending = -1, loads;
 		public static bool quit;
 		static double time, fixedTime;
-		static List<(IEnumerator routine, double wake)> coroutines = new List<(IEnumerator, double)> ();
+		static List<(IEnumerator routine, double wake, MonoBehaviour owner, string name)> coroutines = new List<(IEnumerator, double, MonoBehaviour, string)> ();
 
 		public static void Load (int index)
 		{
@@ -45,7 +45,7 @@ namespace UnityEngine
 			foreach (var c in coroutines.ToArray ())
 				if (c.wake <= time) {
 					coroutines.Remove (c);
-					Run (c.routine);
+					Run (c.routine, c.owner, c.name);
 				}
 			GUI.drawn.Clear ();
 			GUIUtility.angle = 0;
@@ -73,10 +73,12 @@ namespace UnityEngine
 		}
 
 		// Runs a coroutine up to its next yield; one waiting for seconds goes on once that much scaled time has passed.
-		public static void Run (IEnumerator routine)
+		public static void Run (IEnumerator routine, MonoBehaviour owner, string name)
 		{
 			if (routine.MoveNext ())
-				coroutines.Add ((routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+				coroutines.Add ((routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0), owner, name));
 		}
+
+		public static void Stop (MonoBehaviour owner, string name) => coroutines.RemoveAll (c => c.owner == owner && c.name == name);
 	}
 }
