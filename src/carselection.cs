@@ -18,14 +18,9 @@ public class carselection : MonoBehaviour {
 		// keys back.
 		Color randomcolor = Random.ColorHSV ();
 		a1.GetComponent<Renderer> ().materials [0].color = randomcolor;
-		float[] temp = new float[4];
-		temp [0] = randomcolor.r;
-		temp [1] = randomcolor.g;
-		temp [2] = randomcolor.b;
-		temp [3] = randomcolor.a;
-		PlayerPrefs.SetFloat ("carcolorR", temp [0]);
-		PlayerPrefs.SetFloat ("carcolorG", temp [1]);
-		PlayerPrefs.SetFloat ("carcolorB", temp [2]);
-		PlayerPrefs.SetFloat ("carcolorA", temp [3]);
+		PlayerPrefs.SetFloat ("carcolorR", randomcolor.r);
+		PlayerPrefs.SetFloat ("carcolorG", randomcolor.g);
+		PlayerPrefs.SetFloat ("carcolorB", randomcolor.b);
+		PlayerPrefs.SetFloat ("carcolorA", randomcolor.a);
 	}
 }
