@@ -60,7 +60,7 @@ public class CarController : MonoBehaviour
 		r1 = GetComponent<Rigidbody> ();
 		// Moving the centre of mass to the local origin changes how easily the car tips over,
 		// which Flipping reads as game over.
-		r1.centerOfMass = new Vector3 (0, 0, 0);
+		r1.centerOfMass = Vector3.zero;
 
 		Color carcolor;
 		// The colour comes from carselection. If no colour was ever picked, every channel reads 0,
@@ -262,8 +262,7 @@ public class CarController : MonoBehaviour
 		float speed = r1.velocity.magnitude;
 		// The ratio of speed to topSpeed maps pitch from 1 to 2.5 and volume from 0.5 to 0.8. Lerp
 		// clamps both above topSpeed.
-		float pitch = Mathf.Lerp (1f, 2.5f, speed / topSpeed);
-		a1.pitch = pitch;
+		a1.pitch = Mathf.Lerp (1f, 2.5f, speed / topSpeed);
 		a1.volume = Mathf.Lerp (0.5f, 0.8f, speed / topSpeed);
 	}
 
@@ -398,7 +397,7 @@ public class CarController : MonoBehaviour
 	}
 	
 	void OnGUI() {
-		GUI.color = new Color32 (255, 255, 255, 255);
+		GUI.color = Color.white;
 		// Both textures are placed in pixels from the bottom-right corner, so the dial size does
 		// not change with screen resolution.
 		GUI.DrawTexture(new Rect(Screen.width - 300, Screen.height - 165,

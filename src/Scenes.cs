@@ -34,7 +34,7 @@ public static class Scenes {
 	static void MainMenu () {
 		Obj ("menu").AddComponent<mainmenu> ();
 		Tagged ("camera", "MainCamera", new Vector3 (0, 0, -10)).AddComponent<Camera> ();
-		Tagged ("playtrigger", "playtrigger", new Vector3 ()).AddComponent<Collider> ();
+		Tagged ("playtrigger", "playtrigger", Vector3.zero).AddComponent<Collider> ();
 		Obj ("touchinput").AddComponent<maintestscript> ();
 	}
 
@@ -109,7 +109,7 @@ public static class Scenes {
 		cc.directionlight = Obj ("directionallight");
 		Light light = cc.directionlight.AddComponent<Light> ();
 		light.intensity = 1;
-		light.color = new Color (1, 1, 1, 1);
+		light.color = Color.white;
 		cc.directionlight.AddComponent<directionlightrotator> ();
 
 		GameObject follow = Tagged ("followcamera", "MainCamera", new Vector3 (0, 10, -20));
@@ -119,7 +119,7 @@ public static class Scenes {
 		map.AddComponent<Camera> ();
 		map.AddComponent<CameraController> ().carbody = car;
 
-		GameObject pickup = Tagged ("pickup", "PickUp", new Vector3 ());
+		GameObject pickup = Tagged ("pickup", "PickUp", Vector3.zero);
 		pickup.AddComponent<Renderer> ();
 		pickup.AddComponent<Collider> ();
 		PickUProtators spawner = Obj ("pickupspawner").AddComponent<PickUProtators> ();

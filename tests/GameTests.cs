@@ -9,7 +9,7 @@ public class GameTests {
 		PlayerPrefs.DeleteAll ();
 		Time.timeScale = 1;
 		Input.touches = new Touch[0];
-		Input.acceleration = new Vector3 ();
+		Input.acceleration = Vector3.zero;
 		PlayerLoop.quit = false;
 		Scenes.BuildSettings ();
 	}
@@ -83,7 +83,7 @@ public class GameTests {
 	[Fact]
 	public void SelectedColourPaintsPreviewAndLevelCar () {
 		Start (2, "frames 1", "click carselection.SelectCarColor");
-		Assert.NotEqual (new Vector3 (), Obj ("turntable").transform.eulerAngles);
+		Assert.NotEqual (Vector3.zero, Obj ("turntable").transform.eulerAngles);
 		Color picked = Get<Renderer> ("carbody").material.color;
 		Assert.Equal (picked.g, PlayerPrefs.GetFloat ("carcolorG"));
 		Start (4);

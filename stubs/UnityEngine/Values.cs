@@ -25,6 +25,7 @@ namespace UnityEngine
 			this.z = z;
 		}
 
+		public static Vector3 zero => new Vector3 (0, 0, 0);
 		public static Vector3 up => new Vector3 (0, 1, 0);
 		public static Vector3 down => new Vector3 (0, -1, 0);
 		public static Vector3 right => new Vector3 (1, 0, 0);
@@ -103,25 +104,11 @@ namespace UnityEngine
 			this.a = a;
 		}
 
+		public static Color white => new Color (1, 1, 1, 1);
 		public static Color blue => new Color (0, 0, 1, 1);
 		public static Color gray => new Color (0.5f, 0.5f, 0.5f, 1);
 
 		public override string ToString () => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
-	}
-
-	public struct Color32
-	{
-		public byte r, g, b, a;
-
-		public Color32 (byte r, byte g, byte b, byte a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
-
-		public static implicit operator Color (Color32 c) => new Color (c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
 	}
 
 	public struct Rect
