@@ -10,7 +10,7 @@ public class levelchangerscript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		(l1.GetComponentInChildren<Text> ()).color = Color.blue;
+		l1.GetComponentInChildren<Text> ().color = Color.blue;
 		// The lock colours are re-read from PlayerPrefs every frame, so an unlock shows without
 		// reloading. Level 1 is always shown as open.
 		level2 ();
@@ -21,18 +21,18 @@ public class levelchangerscript : MonoBehaviour {
 	{
 		// Only exactly 100 counts as unlocked, and a missing key reads as 0.
 		if (PlayerPrefs.GetInt ("Level2") == 100){
-			(l2.GetComponentInChildren<Text> ()).color = Color.blue;
+			l2.GetComponentInChildren<Text> ().color = Color.blue;
 		}
 		else
-			(l2.GetComponentInChildren<Text> ()).color = Color.gray;
+			l2.GetComponentInChildren<Text> ().color = Color.gray;
 	}
 
 	public void level3()
 	{
 		if (PlayerPrefs.GetInt ("Level3") == 100) {
-			(l3.GetComponentInChildren<Text> ()).color = Color.blue;
+			l3.GetComponentInChildren<Text> ().color = Color.blue;
 		}
 		else
-			(l3.GetComponentInChildren<Text> ()).color = Color.gray;
+			l3.GetComponentInChildren<Text> ().color = Color.gray;
 	}
 }
