@@ -35,19 +35,17 @@ public class CameraController : MonoBehaviour
 							Vector3 pos1 = transform.position;
 							float currHeight = transform.position.y;
 							if(currHeight >= 70f){
-								float tempHeight = transform.position.y;
-								float desiredHeight = transform.position.y - 50f;
+								float desiredHeight = currHeight - 50f;
 								// The Lerp factor is 20*deltaTime, so one tap moves only a
 								// fraction of the 50 units. For example, at 60 fps that is 0.33,
 								// about 17 units.
-								float height = Mathf.Lerp(tempHeight,desiredHeight, 20 * Time.deltaTime);
+								float height = Mathf.Lerp(currHeight,desiredHeight, 20 * Time.deltaTime);
 								pos1.y = height;
 								transform.position = pos1;
 							}
 							else if(currHeight < 70f){
-								float tempHeight = transform.position.y;
-								float desiredHeight = transform.position.y + 50f;
-								float height = Mathf.Lerp(tempHeight,desiredHeight, 10 * Time.deltaTime);
+								float desiredHeight = currHeight + 50f;
+								float height = Mathf.Lerp(currHeight,desiredHeight, 10 * Time.deltaTime);
 								pos1.y = height;
 								transform.position = pos1;
 							}
